@@ -10,6 +10,7 @@ public class ResourcesBag : MonoBehaviour
     private bool open;
     public GameObject resourceBag;
     private bool close;
+    private bool inside;
     // Start is called before the first frame update
     void Start()
     {
@@ -35,7 +36,7 @@ public class ResourcesBag : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.E))
             {
                 resourceBag.SetActive(false);
-                open = true;
+                open = inside;
                 close = false;
             }
         }
@@ -45,14 +46,16 @@ public class ResourcesBag : MonoBehaviour
         if (other.gameObject.tag == "player")
         {
             open = true;
+            inside = true;
             message = "Press E to open the resource bag";
         }
     }
     private void OnTriggerExit(Collider other)
     {
         // Leaving turns off open but not close, so E can still hide an opened bag from outside the
-        // trigger.
+        // trigger; hiding it there does not arm the next press.
         open = false;
+        inside = false;
     }
     private void OnGUI()
     {

@@ -128,6 +128,9 @@ public class GameTests
         Play("enter bag", "exit bag");
         Assert.DoesNotContain("Press E", Play("key E"));
         Assert.False(Named("bagpanel").activeSelf);
+        Play("enter bag", "key E", "exit bag", "key E");
+        Assert.DoesNotContain("Press E", Play("key E"));
+        Assert.False(Named("bagpanel").activeSelf);
     }
 
     [Fact]
