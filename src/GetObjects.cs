@@ -22,7 +22,7 @@ public class GetObjects : MonoBehaviour
     public Sprite plankImage;
     private int total;
     private int empty;
-    private bool comprobate;
+    private bool slotFilled;
     private string message;
     private List<int> differentObjects;
     private bool emptyFirst;
@@ -112,10 +112,10 @@ public class GetObjects : MonoBehaviour
             {
                 // Stops after the first empty slot so each pass of the outer loop fills exactly
                 // one slot.
-                comprobate = false;
+                slotFilled = false;
                 for (int k = 0; k < objects.Count; k++)
                 {
-                    if (!comprobate && objects[k].gameObject.tag == "Empty")
+                    if (!slotFilled && objects[k].gameObject.tag == "Empty")
                     {
                         // Takes from the lowest-indexed type with stock left; e.g. 1 screw and 2
                         // planks fill slots with screw, plank, plank.
@@ -139,7 +139,7 @@ public class GetObjects : MonoBehaviour
                                 break;
                             }
                         }
-                        comprobate = true;
+                        slotFilled = true;
                         objects[k].gameObject.tag = "Full";
                         
                     }
