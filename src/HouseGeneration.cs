@@ -8,7 +8,7 @@ public class HouseGeneration : MonoBehaviour
 {
     public static List<Vector3> CamPositions { get; set; }
     public static List<Vector3> PlayerPositions { get; set; }
-    private int starPos;
+    private int startPos;
     public GameObject player;
     public static int currentPos = 0;
     // Start is called before the first frame update
@@ -28,11 +28,11 @@ public class HouseGeneration : MonoBehaviour
         PlayerPositions.Add(new Vector3(5, 0, 5));
         PlayerPositions.Add(new Vector3(-5, 0, 5));
         // Upper bound is exclusive, giving 0 to 3.
-        starPos = Random.Range(0, CamPositions.Count);
-        currentPos = starPos;
+        startPos = Random.Range(0, CamPositions.Count);
+        currentPos = startPos;
         Debug.Log("start "+ currentPos);
-        Camera.main.transform.position = CamPositions[starPos];
-        player.transform.position = PlayerPositions[starPos];
+        Camera.main.transform.position = CamPositions[startPos];
+        player.transform.position = PlayerPositions[startPos];
     }
 
     // Update is called once per frame
